@@ -1,0 +1,199 @@
+using UnityEngine;
+
+public class Controll : MonoBehaviour
+{
+	public float limitVelocity;
+
+	public float speed;
+
+	public GameObject weapon;
+
+	public float stun;
+
+	private int massLow;
+
+	private Rigidbody2D rb2D;
+
+	private GameObject bashEffect;
+
+	public bool startFight;
+
+	public bool bot;
+
+	private GameObject ButtonReleaseWeap;
+
+	private void SetCharStats()
+	{
+		base.transform.parent.GetComponent<Stats>().hp += PlayerPrefs.GetInt("maxHp") * 10;
+		base.transform.parent.GetComponent<Stats>().SetHpMax();
+		base.transform.parent.GetComponent<Stats>().stunResist -= (float)PlayerPrefs.GetInt("stunLess") * 0.03f;
+		speed += PlayerPrefs.GetInt("speed") * 2;
+		base.transform.parent.GetComponent<Stats>().chanceRevive = PlayerPrefs.GetInt("chanceRevive");
+		base.transform.parent.GetComponent<Stats>().regenHp = PlayerPrefs.GetInt("regenHp");
+	}
+
+	private void Start()
+	{
+		if (limitVelocity == 0f)
+		{
+			limitVelocity = 999f;
+		}
+		rb2D = GetComponent<Rigidbody2D>();
+		foreach (Transform item in base.transform)
+		{
+			if (item.name == "bashEffect")
+			{
+				bashEffect = item.gameObject;
+			}
+		}
+		if (!bot)
+		{
+			ButtonReleaseWeap = GameObject.Find("ButtonReleaseWeap");
+			ButtonReleaseWeap.SetActive(value: false);
+			SetSkin(PlayerPrefs.GetInt("curSkin"));
+		}
+		if (!bot)
+		{
+			SetCharStats();
+		}
+	}
+
+	public void StartFight()
+	{
+		startFight = true;
+	}
+
+	public void SetSkin(int skn)
+	{
+		SkinCollector component = GameObject.Find("_SkinCollector").GetComponent<SkinCollector>();
+		base.transform.parent.GetComponent<Stats>().hp += component.hpBonus[skn];
+		base.transform.parent.GetComponent<Stats>().SetHpMax();
+		GetComponent<SpriteRenderer>().sprite = component.body[skn];
+		foreach (Transform item in base.transform.parent)
+		{
+			if (item.name == "FOOT")
+			{
+				foreach (Transform item2 in item)
+				{
+					item2.GetComponent<SpriteRenderer>().sprite = component.leg[skn];
+				}
+			}
+			if (item.name == "HAND")
+			{
+				foreach (Transform item3 in item)
+				{
+					item3.GetComponent<SpriteRenderer>().sprite = component.hand[skn];
+				}
+			}
+			if (item.name == "HEAD")
+			{
+				foreach (Transform item4 in item)
+				{
+					item4.GetComponent<SpriteRenderer>().sprite = component.head[skn];
+				}
+			}
+		}
+	}
+
+	public void SetWeapon(GameObject gg)
+	{
+		weapon = gg;
+		if (!bot)
+		{
+			ButtonReleaseWeap.SetActive(value: true);
+		}
+	}
+
+	public void ReleaseWeapon()
+	{
+		if ((bool)weapon)
+		{
+			weapon.GetComponent<DistanceJoint2D>().enabled = false;
+			weapon.GetComponent<WeaponMain>().player = null;
+			weapon.AddComponent<OnWeapon>();
+			if (Application.loadedLevelName == "2" && Camera.main.GetComponent<TUTORIAL2>().step == 99)
+			{
+				Camera.main.GetComponent<TUTORIAL2>().step = 3;
+				weapon.GetComponent<WeaponMain>().player = weapon;
+			}
+			weapon = null;
+			if (!bot)
+			{
+				ButtonReleaseWeap.SetActive(value: false);
+			}
+		}
+	}
+
+	private void FixedUpdate()
+	{
+		if (!startFight)
+		{
+			return;
+		}
+		if (stun >= 0f)
+		{
+			stun -= Time.fixedDeltaTime;
+			if (stun > 0.5f)
+			{
+				bashEffect.SetActive(value: true);
+			}
+		}
+		else
+		{
+			bashEffect.SetActive(value: false);
+		}
+		if (!bot)
+		{
+			if (Input.GetMouseButton(1))
+			{
+				ReleaseWeapon();
+			}
+			if (CnControls.CnInputManager.GetAxis("Horizontal") != 0f || CnControls.CnInputManager.GetAxis("Vertical") != 0f)
+			{
+				MovePlayer(new Vector2(CnControls.CnInputManager.GetAxis("Horizontal"), CnControls.CnInputManager.GetAxis("Vertical")));
+				rb2D.mass = 1f;
+				massLow = 1;
+			}
+			else if (massLow == 1)
+			{
+				if ((bool)weapon)
+				{
+					weapon.GetComponent<Rigidbody2D>().velocity *= 0.63f;
+					rb2D.velocity = weapon.GetComponent<Rigidbody2D>().velocity;
+				}
+				massLow = 0;
+				rb2D.mass = 0.5f;
+			}
+		}
+		Vector2 velocity = GetComponent<Rigidbody2D>().velocity;
+		if (velocity.x > limitVelocity)
+		{
+			float num = limitVelocity / velocity.x;
+			velocity = new Vector2(limitVelocity, velocity.y * num);
+		}
+		if (velocity.x < 0f - limitVelocity)
+		{
+			float num2 = 0f - limitVelocity / velocity.x;
+			velocity = new Vector2(0f - limitVelocity, velocity.y * num2);
+		}
+		if (velocity.y > limitVelocity)
+		{
+			float num3 = limitVelocity / velocity.y;
+			velocity = new Vector2(velocity.x * num3, limitVelocity);
+		}
+		if (velocity.y < 0f - limitVelocity)
+		{
+			float num4 = 0f - limitVelocity / velocity.y;
+			velocity = new Vector2(velocity.x * num4, 0f - limitVelocity);
+		}
+		GetComponent<Rigidbody2D>().velocity = velocity;
+	}
+
+	public void MovePlayer(Vector2 move)
+	{
+		if (stun < 0f)
+		{
+			rb2D.velocity = new Vector2(move.x * speed * Time.fixedDeltaTime * 10f, move.y * speed * Time.fixedDeltaTime * 10f);
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class applySkinView : MonoBehaviour
+{
+    void ApplySkinView(int num)
+    {
+    }
+
+    void Update()
+    {
+
+    }
+
+  
+}

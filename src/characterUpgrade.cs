@@ -1,0 +1,59 @@
+using UnityEngine;
+
+public class characterUpgrade : MonoBehaviour
+{
+    public GameObject upgradeEffect;
+    void Start()
+    {
+        UpdateSkillsInfo();
+    }
+
+    public void RandomSkill()
+    {
+        PlayerPrefs.SetInt("charLevel", (PlayerPrefs.GetInt("charLevel") + 1));
+
+        string var = " ";
+
+        int a = Random.Range(1, 9);
+        if (a == 1) var = "maxHp";
+        if (a == 2) var = "stunLess";
+        if (a == 3) var = "lifeSteal";
+        if (a == 4) var = "speed";
+        if (a == 5) var = "backDamage";
+        if (a == 6) var = "chanceRevive";
+        if (a == 7) var = "regenHp";
+        if (a == 8) var = "critDamage";
+
+        PlayerPrefs.SetInt(var, (PlayerPrefs.GetInt(var) + 1));
+
+       Instantiate(upgradeEffect, GameObject.Find(var).transform.position, upgradeEffect.transform.rotation).transform.parent = transform;
+    }
+
+    public void UpdateSkillsInfo()
+    {
+        GameObject.Find("t_s_maxHp").GetComponent<TextMesh>().text = "" + PlayerPrefs.GetInt("maxHp");
+        GameObject.Find("t_s_stunLess").GetComponent<TextMesh>().text = "" + PlayerPrefs.GetInt("stunLess");
+        GameObject.Find("t_s_lifeSteal").GetComponent<TextMesh>().text = "" + PlayerPrefs.GetInt("lifeSteal");
+        GameObject.Find("t_s_speed").GetComponent<TextMesh>().text = "" + PlayerPrefs.GetInt("speed");
+        GameObject.Find("t_s_backDamage").GetComponent<TextMesh>().text = "" + PlayerPrefs.GetInt("backDamage");
+        GameObject.Find("t_s_chanceRevive").GetComponent<TextMesh>().text = "" + PlayerPrefs.GetInt("chanceRevive");
+        GameObject.Find("t_s_regenHp").GetComponent<TextMesh>().text = "" + PlayerPrefs.GetInt("regenHp");
+        GameObject.Find("t_s_critDamage").GetComponent<TextMesh>().text = "" + PlayerPrefs.GetInt("critDamage");
+
+        GameObject.Find("t_charLevel").GetComponent<TextMesh>().text = "" + PlayerPrefs.GetInt("charLevel");
+
+        ///price need
+        GameObject.Find("t_costGemUpgrade").GetComponent<TextMesh>().text = "" + (30 + PlayerPrefs.GetInt("charLevel") * 2);
+
+        if (PlayerPrefs.GetInt("gem") >= (30 + PlayerPrefs.GetInt("charLevel") * 2))
+        {
+            GameObject.Find("b_skillLevelUp").GetComponent<SpriteRenderer>().color = Color.green;
+            GameObject.Find("b_skillLevelUp").tag = "Button";
+        }
+        else
+        {
+            GameObject.Find("b_skillLevelUp").GetComponent<SpriteRenderer>().color = new Color(0.5f, 0.5f, 0.5f);
+            GameObject.Find("b_skillLevelUp").tag = "Untagged";
+        }
+    }
+}

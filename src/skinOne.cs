@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class skinOne : MonoBehaviour
+{
+    public GameObject skinNames;
+    public GameObject skinCost;
+
+    public void SetParams(int num)
+    {
+        GameObject scinCoii = GameObject.Find("_SkinCollector");
+        name = "" + num;
+        skinNames.GetComponent<TextMesh>().text = scinCoii.GetComponent<SkinCollector>().skinName[num];
+        
+        if(PlayerPrefs.GetInt("s"+num) == 1)
+        {
+            Destroy(skinCost);
+            if (PlayerPrefs.GetInt("curSkin") == num)
+            {
+                
+                    GameObject.Find("currentSkin").transform.position = transform.position;
+                
+            }
+        }
+        else
+        {
+            skinCost.GetComponent<TextMesh>().text = "" + scinCoii.GetComponent<SkinCollector>().skinPrice[num];
+        }
+    }
+
+    void Update()
+    {
+        
+    }
+}
