@@ -513,7 +513,7 @@ public class Menu : MonoBehaviour {
 			}
 		}		
 		PlayerPrefs.SetString ("items", items);
-		Destroy(GameObject.Find (str));
+		Destroy(GameObject.Find ("itemsView/" + str));
 
 
 		GameObject.Find ("b_equip").transform.position = new Vector3 (-10000, -3f, 0f);

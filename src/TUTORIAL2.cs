@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TUTORIAL2 : MonoBehaviour
+{
+    public int step;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class WeaponCollector : MonoBehaviour
+{
+    public GameObject[] Weapons;
+    public int[] weaponPrice;
+}
