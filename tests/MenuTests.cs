@@ -34,6 +34,10 @@ public class MenuTests
         Assert.Equal("multiplayer5nw", PlayerPrefs.GetString("MultiplayerMode"));
         Do("b_sound");
         Assert.Equal(0, AudioListener.volume);
+        Host.Frame();
+        Assert.Equal(0.9f, GameObject.Find("b_sound").transform.localScale.x, 3);
+        Host.Wait(0.2f);
+        Assert.Equal(1, GameObject.Find("b_sound").transform.localScale.x, 3);
         Do("b_rateIt");
         Assert.True(GameObject.Find("RateItPanel") == null);
         Do("b_insta");
@@ -67,9 +71,10 @@ public class MenuTests
         Do("itemsView/1", "b_delete");
         Assert.Equal("2", PlayerPrefs.GetString("items"));
         Assert.True(GameObject.Find("itemsView/1") == null);
+        PlayerPrefs.SetString("2", "3;0;4;0;0;0;0;0;0");
         Do("itemsView/2", "b_upgrade");
-        Assert.Equal(weaponName, Text("upgradeWeaponPanel(Clone)/t_weapName"));
-        Assert.Equal("0", Text("upgradeWeaponPanel(Clone)/t_weaponLevel"));
+        Assert.Equal("Weapon 3", Text("upgradeWeaponPanel(Clone)/t_weapName"));
+        Assert.Equal("4", Text("upgradeWeaponPanel(Clone)/t_weaponLevel"));
     }
 
     [Fact]

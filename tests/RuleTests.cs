@@ -28,6 +28,7 @@ public class RuleTests
         Assert.Matches("^(1[0-9]|2[0-4]);0;0;0;0;0;0;0;0$", PlayerPrefs.GetString("3"));
         Do("itemsView/2", "b_delete", "b_additem");
         Assert.Equal("1;3;4", PlayerPrefs.GetString("items"));
+        Assert.NotNull(GameObject.Find("skins/2"));
         Do("itemsView/3", "b_equip", "itemsView/1", "b_delete");
         Assert.Equal("3;4", PlayerPrefs.GetString("items"));
         Assert.Equal("3", PlayerPrefs.GetString("weapon"));
@@ -81,6 +82,7 @@ public class RuleTests
         PlayerPrefs.SetInt("SurvDeath", 10);
         Again(Then(new[] { "b_arrowRight", "b_play" }, Fight(("heroWeapon", "enemy1Body", 3), ("heroWeapon", "enemy2Body", 3), ("enemy3Weapon", "heroBody", 5))));
         Assert.Equal("2", Text("t_death"));
+        Assert.Null(GameObject.Find("ENEMY1"));
         Assert.InRange(int.Parse(Text("defeatMainPrefab/resources/r_gold")), 450, 900);
         Assert.InRange(int.Parse(Text("defeatMainPrefab/resources/r_gem")), 1, 2);
         Assert.Equal(10, Int("SurvDeath"));
