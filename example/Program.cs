@@ -42,7 +42,7 @@ public static class Program
             {
                 Host.Frame();
                 GameObject a = Named(args[++i]), b = Named(args[++i]);
-                if (a && b) a.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b });
+                if (a && b && Time.timeScale > 0) a.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b });
                 Host.Frame();
             }
             else if (args[i] == "send")
