@@ -388,7 +388,8 @@ public static class Scenes
     static GameObject Fighter(string root, string name, float x, float y, bool bot)
     {
         GameObject fighter = Obj(root, null, x, y);
-        fighter.AddComponent<Stats>().hp = 100;
+        Stats health = fighter.AddComponent<Stats>();
+        health.hp = health.maxHp = 100;
         GameObject body = Obj(name + "Body", fighter, 0, 0);
         var controll = body.AddComponent<Controll>();
         controll.speed = 10;
