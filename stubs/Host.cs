@@ -19,8 +19,6 @@ namespace UnityEngine
         public static void Load(string scene)
         {
             foreach (GameObject o in objects.ToList()) if (!o.destroyed) o.Kill();
-            objects.Clear();
-            behaviours.Clear();
             doomed.Clear();
             sceneName = scene;
             building = true;

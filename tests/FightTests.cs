@@ -4,15 +4,6 @@ using static Game;
 
 public class FightTests
 {
-    static readonly string[] heroHitsEnemy = { "hit", "heroWeapon", "enemy1Body" };
-
-    static string[] Commands(string first, string[] hit, int times)
-    {
-        var commands = new System.Collections.Generic.List<string> { first };
-        for (int i = 0; i < times; i++) commands.AddRange(hit);
-        return commands.ToArray();
-    }
-
     [Fact]
     public void FightMovesHitsStunsDropsAndPicksUp()
     {
@@ -37,7 +28,7 @@ public class FightTests
     [Fact]
     public void StoryVictoryPaysAndNextLevelLoads()
     {
-        Fresh(Commands("b_play", heroHitsEnemy, 3));
+        Fresh(Fight(new[] { "b_play" }, ("heroWeapon", "enemy1Body", 3)));
         Assert.Equal("2", PlayerPrefs.GetString("StoryLevel"));
         int gold = Int("gold");
         Assert.Equal(gold - 2000, int.Parse(Text("victoryMainPrefab/resources/r_gold")));
@@ -53,14 +44,14 @@ public class FightTests
     {
         Fresh();
         PlayerPrefs.SetString("StoryLevel", "5");
-        Again(Commands("b_play", heroHitsEnemy, 3));
+        Again(Fight(new[] { "b_play" }, ("heroWeapon", "enemy1Body", 3)));
         Assert.Null(GameObject.Find("victoryMainPrefab"));
         Do("b_equip");
         Assert.NotNull(GameObject.Find("victoryMainPrefab"));
         Assert.Null(GameObject.Find("ChestOpenInGame(Clone)"));
         Assert.Equal("1", PlayerPrefs.GetString("weapon"));
         PlayerPrefs.SetString("StoryLevel", "10");
-        Again(Commands("b_play", heroHitsEnemy, 3));
+        Again(Fight(new[] { "b_play" }, ("heroWeapon", "enemy1Body", 3)));
         Do("b_destroyParent2");
         Assert.NotNull(GameObject.Find("victoryMainPrefab"));
         Assert.Equal("11", PlayerPrefs.GetString("StoryLevel"));

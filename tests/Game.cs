@@ -29,6 +29,15 @@ static class Game
         return Launch(commands);
     }
 
+    // the commands to start with, then each weapon hitting a body so many times
+    public static string[] Fight(string[] start, params (string weapon, string body, int times)[] hits)
+    {
+        var commands = new System.Collections.Generic.List<string>(start);
+        foreach (var hit in hits)
+            for (int i = 0; i < hit.times; i++) commands.AddRange(new[] { "hit", hit.weapon, hit.body });
+        return commands.ToArray();
+    }
+
     public static void Do(params string[] taps) { foreach (string tap in taps) Assert.True(Host.Tap(tap), tap); }
 
     public static void Hit(string a, string b, int times = 1)

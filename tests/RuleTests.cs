@@ -1,25 +1,9 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static Game;
 
 public class RuleTests
 {
-    static string[] Fight(params (string weapon, string body, int times)[] hits)
-    {
-        var commands = new List<string>();
-        foreach (var hit in hits)
-            for (int i = 0; i < hit.times; i++) commands.AddRange(new[] { "hit", hit.weapon, hit.body });
-        return commands.ToArray();
-    }
-
-    static string[] Then(string[] first, string[] more)
-    {
-        var all = new List<string>(first);
-        all.AddRange(more);
-        return all.ToArray();
-    }
-
     [Fact]
     public void ItemStringsAddAndDeleteInOrder()
     {
@@ -80,7 +64,7 @@ public class RuleTests
     {
         Fresh();
         PlayerPrefs.SetInt("SurvDeath", 10);
-        Again(Then(new[] { "b_arrowRight", "b_play" }, Fight(("heroWeapon", "enemy1Body", 3), ("heroWeapon", "enemy2Body", 3), ("enemy3Weapon", "heroBody", 5))));
+        Again(Fight(new[] { "b_arrowRight", "b_play" }, ("heroWeapon", "enemy1Body", 3), ("heroWeapon", "enemy2Body", 3), ("enemy3Weapon", "heroBody", 5)));
         Assert.Equal("2", Text("t_death"));
         Assert.Null(GameObject.Find("ENEMY1"));
         Assert.InRange(int.Parse(Text("defeatMainPrefab/resources/r_gold")), 450, 900);
@@ -93,12 +77,12 @@ public class RuleTests
     {
         Fresh();
         PlayerPrefs.SetInt("winCoef", 15);
-        Again(Then(new[] { "b_online", "b_playMultiplayer" }, Fight(("heroWeapon", "enemy1Body", 3))));
+        Again(Fight(new[] { "b_online", "b_playMultiplayer" }, ("heroWeapon", "enemy1Body", 3)));
         Assert.Equal(1, Int("wins"));
         Assert.Equal(15, Int("winCoef"));
         Assert.InRange(Int("rank"), 108, 120);
         PlayerPrefs.SetInt("winCoef", 0);
-        Again(Then(new[] { "b_online", "b_playMultiplayer" }, Fight(("enemy1Weapon", "heroBody", 5))));
+        Again(Fight(new[] { "b_online", "b_playMultiplayer" }, ("enemy1Weapon", "heroBody", 5)));
         Assert.Equal(1, Int("lose"));
         Assert.Equal(0, Int("winCoef"));
     }
@@ -108,7 +92,7 @@ public class RuleTests
     {
         Fresh();
         PlayerPrefs.SetInt("regenHp", 5);
-        Again(Then(new[] { "b_online", "b_playMultiplayer" }, Fight(("enemy1Weapon", "heroBody", 1))));
+        Again(Fight(new[] { "b_online", "b_playMultiplayer" }, ("enemy1Weapon", "heroBody", 1)));
         Assert.Equal(80, Get<Stats>("HERO").hp, 0.5);
         Host.Wait(6);
         Assert.Equal(100, Get<Stats>("HERO").hp);
