@@ -373,7 +373,6 @@ public static class Scenes
         Text("t_pause", pause, 0, 2, "Pause");
         Button("b_play", pause, -3, 0, "Resume");
         Button("b_exit", pause, 0, 0, "Exit");
-        Button("b_restart", pause, 3, 0, "Restart");
 
         int enemies = config.survival ? 3 : scene.Contains("multiplayer5") ? 4 : 1;
         config.players = new GameObject[enemies + 1];
@@ -442,7 +441,9 @@ public static class Scenes
         }
         else
         {
-            dialog.AddComponent<NewWeaponBonus>().endLevelPref = victory;
+            var bonus = dialog.AddComponent<NewWeaponBonus>();
+            bonus.endLevelPref = victory;
+            bonus.numItem = 5;
             Button("b_equip", chest, -2, -2, "Equip");
             Button("b_destroyParent", chest, 2, -2, "OK");
         }

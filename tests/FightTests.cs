@@ -49,26 +49,35 @@ public class FightTests
         Do("b_equip");
         Assert.NotNull(GameObject.Find("victoryMainPrefab"));
         Assert.Null(GameObject.Find("ChestOpenInGame(Clone)"));
-        Assert.Equal("1", PlayerPrefs.GetString("weapon"));
+        Assert.Equal("1;2", PlayerPrefs.GetString("items"));
+        Assert.Equal("2", PlayerPrefs.GetString("weapon"));
+        Assert.Equal("5;0;0;0;0;0;0;0;0", PlayerPrefs.GetString("2"));
         PlayerPrefs.SetString("StoryLevel", "10");
-        Again(Fight(new[] { "b_play" }, ("heroWeapon", "enemy1Body", 3)));
-        Do("b_destroyParent2");
-        Assert.NotNull(GameObject.Find("victoryMainPrefab"));
+        Again();
+        Assert.Equal(2.16f, Get<Transform>("redMarkerItems").localPosition.y, 3);
+        Do("b_play");
+        Hit("heroWeapon", "enemy1Body", 3);
+        Do("b_destroyParent2", "b_receive2");
+        Assert.Equal("1", Text("victoryMainPrefab/resources/r_scroll"));
+        Assert.Equal(1, Int("scrollUpgrade"));
         Assert.Equal("11", PlayerPrefs.GetString("StoryLevel"));
     }
 
     [Fact]
     public void LevelMenusPauseResumeRestartExit()
     {
-        Fresh("b_play", "send", "MainConfig", "PauseStart");
+        Assert.DoesNotContain("b_restart", Fresh("b_play", "send", "MainConfig", "PauseStart"));
         Assert.Equal(0, Time.timeScale);
         Assert.False(GameObject.Find("Canvas"));
         Do("b_play");
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(999, GameObject.Find("pauseMenu").transform.localPosition.y);
+        Hit("enemy1Weapon", "heroBody", 5);
         Do("b_restart");
         Host.Frame();
         Assert.Equal("1", Application.loadedLevelName);
+        Hit("heroWeapon", "enemy1Body", 3);
+        Assert.NotNull(GameObject.Find("victoryMainPrefab"));
         Do("b_exit");
         Host.Frame();
         Assert.Equal("MainMenu", Application.loadedLevelName);
