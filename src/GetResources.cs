@@ -169,7 +169,7 @@ public class GetResources : MonoBehaviour
 		Object.Destroy(GameObject.Find("b_receive2"));
 	}
 
-	private void SavePref(GameObject textGo, int num, string prefName)
+	public void SavePref(GameObject textGo, int num, string prefName)
 	{
 		if (num > 0)
 		{

@@ -6,14 +6,12 @@ public class NewWeaponBonusScroll : MonoBehaviour
 
     private void Start()
     {
-        PlayerPrefs.SetInt("scrollUpgrade", PlayerPrefs.GetInt("scrollUpgrade") + 1);
         foreach (Transform child in Camera.main.transform)
         {
             if (child.name == "victoryMainPrefab")
             {
-                GameObject scroll = child.GetComponent<victoryMainPrefab>().resurces.GetComponent<GetResources>().scroll;
-                scroll.GetComponent<TextMesh>().text = "1";
-                scroll.GetComponent<TextMesh>().color = Color.white;
+                GetResources resources = child.GetComponent<victoryMainPrefab>().resurces.GetComponent<GetResources>();
+                resources.SavePref(resources.scroll, 1, "scrollUpgrade");
             }
         }
     }
