@@ -353,7 +353,7 @@ public class Menu : MonoBehaviour {
 			ShopMenu (hit);
 		}
 
-		if (name == "b_skillLevelUp") {
+		if (name == "b_skillLevelUp" && PlayerPrefs.GetInt ("gem") >= 30 + PlayerPrefs.GetInt ("charLevel") * 2) {
 			SetGoldGem (0, -(30 + PlayerPrefs.GetInt ("charLevel") * 2));
 			GameObject.Find ("100.Character").SendMessage ("RandomSkill");
 			GameObject.Find ("100.Character").SendMessage ("UpdateSkillsInfo");

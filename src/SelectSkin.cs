@@ -82,7 +82,7 @@ public class SelectSkin : MonoBehaviour
                 //BUTTONS
                 if (hit.collider.tag == "Button")
                 {
-                    if (hit.collider.name == "b_buySkin")
+                    if (hit.collider.name == "b_buySkin" && PlayerPrefs.GetInt("gold") >= skinGold)
                     {
                         GameObject.Find("Menu").GetComponent<Menu>().SetGoldGem(-skinGold, 0);
                         PlayerPrefs.SetInt("s" + selectedSkin, 1); //skin unlocked

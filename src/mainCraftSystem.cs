@@ -36,9 +36,13 @@ public class mainCraftSystem : MonoBehaviour
                 {
                     if (hit.collider.name == "b_craftItem")
                     {
-                        selectedItemCraft.GetComponent<craftItem>().CraftThisItem();
-                        Instantiate(createEffect, selectedItemCraft.transform.position, createEffect.transform.rotation);
-                        GameObject.Find("s_blacksmith").GetComponent<AudioSource>().Play();
+                        selectedItemCraft.GetComponent<craftItem>().UpdateResourceView();
+                        if (selectedItemCraft.GetComponent<craftItem>().canCreate)
+                        {
+                            selectedItemCraft.GetComponent<craftItem>().CraftThisItem();
+                            Instantiate(createEffect, selectedItemCraft.transform.position, createEffect.transform.rotation);
+                            GameObject.Find("s_blacksmith").GetComponent<AudioSource>().Play();
+                        }
                     }
                     if(hit.collider.name == "b_craftListR")
                     {

@@ -92,6 +92,11 @@ public class MenuTests
         foreach (string skill in new[] { "maxHp", "stunLess", "lifeSteal", "speed", "backDamage", "chanceRevive", "regenHp", "critDamage" })
             skills += Int(skill);
         Assert.Equal(1, skills);
+        // gems spent on the wheel after the menu opened
+        PlayerPrefs.SetInt("gem", 40);
+        Again("b_spinMenu", "b_spin", "b_items", "b_character", "b_skillLevelUp");
+        Assert.Equal(2, Int("charLevel"));
+        Assert.Equal(28, Int("gem"));
     }
 
     [Fact]

@@ -31,6 +31,13 @@ public class RuleTests
         Assert.Equal(Color.green, Get<TextMesh>("t_wood").color);
         Assert.Equal("1", PlayerPrefs.GetString("items"));
         Assert.Equal(20, Int("wood"));
+        // gems spent on a skill after the recipe was picked
+        PlayerPrefs.SetInt("gem", 40);
+        PlayerPrefs.SetInt("iron", 30);
+        PlayerPrefs.SetInt("rock", 30);
+        Again("b_items", "b_craft", "b_craftListR", "craft3", "b_character", "b_skillLevelUp", "b_craft", "b_craftItem");
+        Assert.Equal(8, Int("gem"));
+        Assert.Equal("1", PlayerPrefs.GetString("items"));
     }
 
     [Fact]
@@ -43,6 +50,13 @@ public class RuleTests
         Do("skins/0");
         Assert.Null(GameObject.Find("b_buySkin"));
         Assert.NotNull(GameObject.Find("b_useSkin"));
+        // gold spent on a craft after the skin was picked
+        PlayerPrefs.SetInt("gold", 3000);
+        PlayerPrefs.SetInt("wood", 20);
+        PlayerPrefs.SetInt("iron", 20);
+        Again("b_items", "b_skin", "skins/1", "b_craft", "craft1", "b_craftItem", "b_skin", "b_buySkin");
+        Assert.Equal(2500, Int("gold"));
+        Assert.Equal(0, Int("s1"));
     }
 
     [Fact]
