@@ -24,12 +24,12 @@ public class Controll : MonoBehaviour
 
 	private void SetCharStats()
 	{
-		base.transform.parent.GetComponent<Stats>().hp += PlayerPrefs.GetInt("maxHp") * 10;
-		base.transform.parent.GetComponent<Stats>().SetHpMax();
-		base.transform.parent.GetComponent<Stats>().stunResist -= (float)PlayerPrefs.GetInt("stunLess") * 0.03f;
+		transform.parent.GetComponent<Stats>().hp += PlayerPrefs.GetInt("maxHp") * 10;
+		transform.parent.GetComponent<Stats>().SetHpMax();
+		transform.parent.GetComponent<Stats>().stunResist -= PlayerPrefs.GetInt("stunLess") * 0.03f;
 		speed += PlayerPrefs.GetInt("speed") * 2;
-		base.transform.parent.GetComponent<Stats>().chanceRevive = PlayerPrefs.GetInt("chanceRevive");
-		base.transform.parent.GetComponent<Stats>().regenHp = PlayerPrefs.GetInt("regenHp");
+		transform.parent.GetComponent<Stats>().chanceRevive = PlayerPrefs.GetInt("chanceRevive");
+		transform.parent.GetComponent<Stats>().regenHp = PlayerPrefs.GetInt("regenHp");
 	}
 
 	private void Start()
@@ -39,7 +39,7 @@ public class Controll : MonoBehaviour
 			limitVelocity = 999f;
 		}
 		rb2D = GetComponent<Rigidbody2D>();
-		foreach (Transform item in base.transform)
+		foreach (Transform item in transform)
 		{
 			if (item.name == "bashEffect")
 			{
@@ -49,7 +49,7 @@ public class Controll : MonoBehaviour
 		if (!bot)
 		{
 			ButtonReleaseWeap = GameObject.Find("ButtonReleaseWeap");
-			ButtonReleaseWeap.SetActive(value: false);
+			ButtonReleaseWeap.SetActive(false);
 			SetSkin(PlayerPrefs.GetInt("curSkin"));
 		}
 		if (!bot)
@@ -66,10 +66,10 @@ public class Controll : MonoBehaviour
 	public void SetSkin(int skn)
 	{
 		SkinCollector component = GameObject.Find("_SkinCollector").GetComponent<SkinCollector>();
-		base.transform.parent.GetComponent<Stats>().hp += component.hpBonus[skn];
-		base.transform.parent.GetComponent<Stats>().SetHpMax();
+		transform.parent.GetComponent<Stats>().hp += component.hpBonus[skn];
+		transform.parent.GetComponent<Stats>().SetHpMax();
 		GetComponent<SpriteRenderer>().sprite = component.body[skn];
-		foreach (Transform item in base.transform.parent)
+		foreach (Transform item in transform.parent)
 		{
 			if (item.name == "FOOT")
 			{
@@ -100,13 +100,13 @@ public class Controll : MonoBehaviour
 		weapon = gg;
 		if (!bot)
 		{
-			ButtonReleaseWeap.SetActive(value: true);
+			ButtonReleaseWeap.SetActive(true);
 		}
 	}
 
 	public void ReleaseWeapon()
 	{
-		if ((bool)weapon)
+		if (weapon)
 		{
 			weapon.GetComponent<DistanceJoint2D>().enabled = false;
 			weapon.GetComponent<WeaponMain>().player = null;
@@ -119,7 +119,7 @@ public class Controll : MonoBehaviour
 			weapon = null;
 			if (!bot)
 			{
-				ButtonReleaseWeap.SetActive(value: false);
+				ButtonReleaseWeap.SetActive(false);
 			}
 		}
 	}
@@ -135,12 +135,12 @@ public class Controll : MonoBehaviour
 			stun -= Time.fixedDeltaTime;
 			if (stun > 0.5f)
 			{
-				bashEffect.SetActive(value: true);
+				bashEffect.SetActive(true);
 			}
 		}
 		else
 		{
-			bashEffect.SetActive(value: false);
+			bashEffect.SetActive(false);
 		}
 		if (!bot)
 		{
@@ -156,7 +156,7 @@ public class Controll : MonoBehaviour
 			}
 			else if (massLow == 1)
 			{
-				if ((bool)weapon)
+				if (weapon)
 				{
 					weapon.GetComponent<Rigidbody2D>().velocity *= 0.63f;
 					rb2D.velocity = weapon.GetComponent<Rigidbody2D>().velocity;
@@ -171,20 +171,20 @@ public class Controll : MonoBehaviour
 			float num = limitVelocity / velocity.x;
 			velocity = new Vector2(limitVelocity, velocity.y * num);
 		}
-		if (velocity.x < 0f - limitVelocity)
+		if (velocity.x < -limitVelocity)
 		{
-			float num2 = 0f - limitVelocity / velocity.x;
-			velocity = new Vector2(0f - limitVelocity, velocity.y * num2);
+			float num2 = -limitVelocity / velocity.x;
+			velocity = new Vector2(-limitVelocity, velocity.y * num2);
 		}
 		if (velocity.y > limitVelocity)
 		{
 			float num3 = limitVelocity / velocity.y;
 			velocity = new Vector2(velocity.x * num3, limitVelocity);
 		}
-		if (velocity.y < 0f - limitVelocity)
+		if (velocity.y < -limitVelocity)
 		{
-			float num4 = 0f - limitVelocity / velocity.y;
-			velocity = new Vector2(velocity.x * num4, 0f - limitVelocity);
+			float num4 = -limitVelocity / velocity.y;
+			velocity = new Vector2(velocity.x * num4, -limitVelocity);
 		}
 		GetComponent<Rigidbody2D>().velocity = velocity;
 	}

@@ -68,11 +68,11 @@ public class GetResources : MonoBehaviour
 	{
 		if (ShowReward)
 		{
-			Object.Destroy(buttonOk);
+			Destroy(buttonOk);
 		}
 		else
 		{
-			Object.Destroy(buttonReward);
+			Destroy(buttonReward);
 		}
 	}
 
@@ -123,7 +123,7 @@ public class GetResources : MonoBehaviour
 			num4 = 1;
 		}
 		num += death / 5;
-		num2 += (int)((float)death * 1.2f);
+		num2 += (int)(death * 1.2f);
 		num3 += death * 200;
 		num4 += death / 2;
 		RandomRunesSource(num);
@@ -158,7 +158,7 @@ public class GetResources : MonoBehaviour
 		print("双倍");
 		SetResource();
 		GameObject.Find("Menu").GetComponent<Menu>().SetGoldGem(0, 0);
-		Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 
 	public void view2success()
@@ -166,7 +166,7 @@ public class GetResources : MonoBehaviour
 		print("3倍");
 		SetResource();
 		SetResource();
-		Object.Destroy(GameObject.Find("b_receive2"));
+		Destroy(GameObject.Find("b_receive2"));
 	}
 
 	public void SavePref(GameObject textGo, int num, string prefName)
@@ -174,7 +174,7 @@ public class GetResources : MonoBehaviour
 		if (num > 0)
 		{
 			PlayerPrefs.SetInt(prefName, PlayerPrefs.GetInt(prefName) + num);
-			textGo.GetComponent<TextMesh>().text = string.Empty + num;
+			textGo.GetComponent<TextMesh>().text = "" + num;
 			textGo.GetComponent<TextMesh>().color = Color.white;
 		}
 	}
@@ -249,27 +249,11 @@ public class GetResources : MonoBehaviour
 
 	public void RandomRunes100p(int num)
 	{
-		int num2 = 0;
-		if (0 == 0)
-		{
-			fireGet = Random.Range(num / 2, num + 1);
-		}
-		if (num2 == 0)
-		{
-			starGet = Random.Range(num / 2, num + 1);
-		}
-		if (num2 == 0)
-		{
-			sunGet = Random.Range(num / 2, num + 1);
-		}
-		if (num2 == 0)
-		{
-			lightningGet = Random.Range(num / 2, num + 1);
-		}
-		if (num2 == 0)
-		{
-			waterGet = Random.Range(num / 2, num + 1);
-		}
+		fireGet = Random.Range(num / 2, num + 1);
+		starGet = Random.Range(num / 2, num + 1);
+		sunGet = Random.Range(num / 2, num + 1);
+		lightningGet = Random.Range(num / 2, num + 1);
+		waterGet = Random.Range(num / 2, num + 1);
 	}
 
 	public void ScrollGet(int num)

@@ -65,8 +65,8 @@ public class MainConfig : MonoBehaviour
 		dictionary.Add("level_count", PlayerPrefs.GetInt("numLvlPlayer"));
 		dictionary.Add("level_random", 0);
 		releaseButton = GameObject.Find("releaseButton");
-		joy.SetActive(value: false);
-		if ((bool)releaseButton)
+		joy.SetActive(false);
+		if (releaseButton)
 		{
 			releaseButton.GetComponent<Button>().enabled = false;
 		}
@@ -90,15 +90,14 @@ public class MainConfig : MonoBehaviour
 
 	private void StartFight()
 	{
-		joy.SetActive(value: true);
-		if ((bool)releaseButton)
+		joy.SetActive(true);
+		if (releaseButton)
 		{
 			releaseButton.GetComponent<Button>().enabled = true;
 		}
-		GameObject[] array = players;
-		for (int i = 0; i < array.Length; i++)
+		foreach (GameObject player in players)
 		{
-			array[i].GetComponent<Controll>().StartFight();
+			player.GetComponent<Controll>().StartFight();
 		}
 	}
 
@@ -110,20 +109,19 @@ public class MainConfig : MonoBehaviour
 			StartFight();
 			startFight = false;
 		}
-		int num = 0;
-		GameObject[] array = players;
-		foreach (GameObject p in array)
+		int i = 0;
+		foreach (GameObject player in players)
 		{
-			if (players[0] != null && p == null)
+			if (players[0] != null && player == null)
 			{
-				players[num] = players[0];
+				players[i] = players[0];
 			}
-			num++;
+			i++;
 		}
 		if (Input.GetMouseButtonDown(0))
 		{
 			RaycastHit2D raycastHit2D = Physics2D.GetRayIntersection(Camera.main.ScreenPointToRay(Input.mousePosition));
-			if ((bool)raycastHit2D && raycastHit2D.collider.tag == "Button")
+			if (raycastHit2D && raycastHit2D.collider.tag == "Button")
 			{
 				raycastHit2D.collider.gameObject.AddComponent<ButtonClickEffect>();
 				if (raycastHit2D.collider.name == "b_exit")
@@ -159,7 +157,7 @@ public class MainConfig : MonoBehaviour
 				{
 					Time.timeScale = 1f;
 					GameObject.Find("pauseMenu").transform.localPosition = Vector3.up * 999f;
-					Canvas.SetActive(value: true);
+					Canvas.SetActive(true);
 				}
 				if (raycastHit2D.collider.name == "b_nextLevel")
 				{
@@ -187,45 +185,45 @@ public class MainConfig : MonoBehaviour
 				}
 				if (raycastHit2D.collider.name == "b_destroyParent")
 				{
-					Object.Destroy(GameObject.Find("ChestOpenInGame(Clone)"));
-					tempWin.SetActive(value: true);
+					Destroy(GameObject.Find("ChestOpenInGame(Clone)"));
+					tempWin.SetActive(true);
 				}
 				if (raycastHit2D.collider.name == "b_equip")
 				{
-					PlayerPrefs.SetString("weapon", string.Empty + PlayerPrefs.GetInt("lastItem"));
-					Object.Destroy(GameObject.Find("ChestOpenInGame(Clone)"));
-					tempWin.SetActive(value: true);
+					PlayerPrefs.SetString("weapon", "" + PlayerPrefs.GetInt("lastItem"));
+					Destroy(GameObject.Find("ChestOpenInGame(Clone)"));
+					tempWin.SetActive(true);
 				}
 				if (raycastHit2D.collider.name == "b_destroyParent2")
 				{
-					Object.Destroy(GameObject.Find("ChestOpenScrollInGame(Clone)"));
-					tempWin.SetActive(value: true);
+					Destroy(GameObject.Find("ChestOpenScrollInGame(Clone)"));
+					tempWin.SetActive(true);
 				}
 				if (raycastHit2D.collider.name == "b_notNeed")
 				{
-					Object.Destroy(raycastHit2D.collider.transform.parent.transform.parent.gameObject);
+					Destroy(raycastHit2D.collider.transform.parent.parent.gameObject);
 					Time.timeScale = 1f;
 				}
 				if (raycastHit2D.collider.name == "b_receiveWeapon")
 				{
-					Object.Destroy(raycastHit2D.collider.transform.parent.transform.parent.gameObject);
+					Destroy(raycastHit2D.collider.transform.parent.parent.gameObject);
 					Time.timeScale = 1f;
 				}
 				if (raycastHit2D.collider.name == "b_notNeedRevive")
 				{
 					GameObject.Find("HERO").GetComponent<Stats>().DoDamage(1f, 1f);
-					Object.Destroy(raycastHit2D.collider.transform.parent.transform.parent.gameObject);
+					Destroy(raycastHit2D.collider.transform.parent.parent.gameObject);
 					Time.timeScale = 1f;
 				}
 				if (raycastHit2D.collider.name == "b_receiveRevive")
 				{
-					Object.Destroy(raycastHit2D.collider.transform.gameObject);
+					Destroy(raycastHit2D.collider.gameObject);
 				}
 			}
 		}
 		if (survival)
 		{
-			t_death.GetComponent<TextMesh>().text = string.Empty + deathNum;
+			t_death.GetComponent<TextMesh>().text = "" + deathNum;
 		}
 		if (deathForWin == deathNum && !gameEnd)
 		{
@@ -255,47 +253,47 @@ public class MainConfig : MonoBehaviour
 		dictionary.Add("level_random", 0);
 		dictionary.Add("result", "win");
 		dictionary.Add("time", (int)levelTime);
-		dictionary.Add("progress(enemyHPcurrent)", (int)(players[1].transform.parent.gameObject.GetComponent<Stats>().hp / players[1].transform.parent.gameObject.GetComponent<Stats>().maxHp * 100f));
+		dictionary.Add("progress(enemyHPcurrent)", (int)(players[1].transform.parent.GetComponent<Stats>().hp / players[1].transform.parent.GetComponent<Stats>().maxHp * 100f));
 		gameEnd = true;
-		if ((bool)GameObject.Find("Canvas"))
+		if (GameObject.Find("Canvas"))
 		{
-			GameObject.Find("Canvas").SetActive(value: false);
+			GameObject.Find("Canvas").SetActive(false);
 		}
-		GameObject gameObject;
+		GameObject endLevel;
 		if (victoryMainPrefab.name != "Dialog")
 		{
-			gameObject = Object.Instantiate(victoryMainPrefab, Camera.main.transform.position, victoryMainPrefab.transform.rotation);
-			gameObject.transform.parent = Camera.main.transform;
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.name = "victoryMainPrefab";
+			endLevel = Instantiate(victoryMainPrefab, Camera.main.transform.position, victoryMainPrefab.transform.rotation);
+			endLevel.transform.parent = Camera.main.transform;
+			endLevel.transform.localPosition = Vector3.zero;
+			endLevel.name = "victoryMainPrefab";
 		}
 		else
 		{
-			victoryMainPrefab.SetActive(value: true);
-			if ((bool)victoryMainPrefab.GetComponent<NewWeaponBonus>())
+			victoryMainPrefab.SetActive(true);
+			if (victoryMainPrefab.GetComponent<NewWeaponBonus>())
 			{
-				gameObject = Object.Instantiate(victoryMainPrefab.GetComponent<NewWeaponBonus>().endLevelPref, Camera.main.transform.position, victoryMainPrefab.transform.rotation);
+				endLevel = Instantiate(victoryMainPrefab.GetComponent<NewWeaponBonus>().endLevelPref, Camera.main.transform.position, victoryMainPrefab.transform.rotation);
 			}
 			else
 			{
-				gameObject = Object.Instantiate(victoryMainPrefab.GetComponent<NewWeaponBonusScroll>().endLevelPref, Camera.main.transform.position, victoryMainPrefab.transform.rotation);
+				endLevel = Instantiate(victoryMainPrefab.GetComponent<NewWeaponBonusScroll>().endLevelPref, Camera.main.transform.position, victoryMainPrefab.transform.rotation);
 			}
-			gameObject.transform.parent = Camera.main.transform;
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.name = "victoryMainPrefab";
-			tempWin = gameObject;
-			gameObject.SetActive(value: false);
+			endLevel.transform.parent = Camera.main.transform;
+			endLevel.transform.localPosition = Vector3.zero;
+			endLevel.name = "victoryMainPrefab";
+			tempWin = endLevel;
+			endLevel.SetActive(false);
 		}
 		if (StoryMode)
 		{
-			PlayerPrefs.SetString("StoryLevel", string.Empty + (int.Parse(PlayerPrefs.GetString("StoryLevel")) + 1));
-			gameObject.GetComponent<victoryMainPrefab>().resurces.GetComponent<GetResources>().StoryModeRes();
+			PlayerPrefs.SetString("StoryLevel", "" + (int.Parse(PlayerPrefs.GetString("StoryLevel")) + 1));
+			endLevel.GetComponent<victoryMainPrefab>().resurces.GetComponent<GetResources>().StoryModeRes();
 		}
 		if (multiplayerMode)
 		{
 			PlayerPrefs.SetInt("wins", PlayerPrefs.GetInt("wins") + 1);
 			PlayerPrefs.SetInt("rank", PlayerPrefs.GetInt("rank") + Random.Range(9, 22));
-			gameObject.GetComponent<victoryMainPrefab>().resurces.GetComponent<GetResources>().MultiplayerModeRes(1);
+			endLevel.GetComponent<victoryMainPrefab>().resurces.GetComponent<GetResources>().MultiplayerModeRes(1);
 			if (PlayerPrefs.GetInt("winCoef") < 15)
 			{
 				PlayerPrefs.SetInt("winCoef", PlayerPrefs.GetInt("winCoef") + 1);
@@ -325,21 +323,21 @@ public class MainConfig : MonoBehaviour
 		dictionary.Add("level_random", 0);
 		dictionary.Add("result", "lose");
 		dictionary.Add("time", (int)levelTime);
-		dictionary.Add("progress(enemyHPcurrent)", (int)(players[1].transform.parent.gameObject.GetComponent<Stats>().hp / players[1].transform.parent.gameObject.GetComponent<Stats>().maxHp * 100f));
+		dictionary.Add("progress(enemyHPcurrent)", (int)(players[1].transform.parent.GetComponent<Stats>().hp / players[1].transform.parent.GetComponent<Stats>().maxHp * 100f));
 		gameEnd = true;
-		GameObject.Find("Canvas").SetActive(value: false);
-		GameObject gameObject = Object.Instantiate(defeatMainPrefab, Camera.main.transform.position, defeatMainPrefab.transform.rotation);
-		gameObject.transform.parent = Camera.main.transform;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.name = "defeatMainPrefab";
+		GameObject.Find("Canvas").SetActive(false);
+		GameObject endLevel = Instantiate(defeatMainPrefab, Camera.main.transform.position, defeatMainPrefab.transform.rotation);
+		endLevel.transform.parent = Camera.main.transform;
+		endLevel.transform.localPosition = Vector3.zero;
+		endLevel.name = "defeatMainPrefab";
 		if (StoryMode)
 		{
-			gameObject.GetComponent<victoryMainPrefab>().resurces.GetComponent<GetResources>().StoryModeResDefeat();
+			endLevel.GetComponent<victoryMainPrefab>().resurces.GetComponent<GetResources>().StoryModeResDefeat();
 		}
 		if (multiplayerMode)
 		{
 			PlayerPrefs.SetInt("lose", PlayerPrefs.GetInt("lose") + 1);
-			gameObject.GetComponent<victoryMainPrefab>().resurces.GetComponent<GetResources>().MultiplayerModeRes(2);
+			endLevel.GetComponent<victoryMainPrefab>().resurces.GetComponent<GetResources>().MultiplayerModeRes(2);
 			if (PlayerPrefs.GetInt("winCoef") > 0)
 			{
 				PlayerPrefs.SetInt("winCoef", PlayerPrefs.GetInt("winCoef") - 1);
@@ -347,7 +345,7 @@ public class MainConfig : MonoBehaviour
 		}
 		if (survival)
 		{
-			gameObject.GetComponent<victoryMainPrefab>().resurces.GetComponent<GetResources>().SurvivalModeRes(deathNum);
+			endLevel.GetComponent<victoryMainPrefab>().resurces.GetComponent<GetResources>().SurvivalModeRes(deathNum);
 			if (PlayerPrefs.GetInt("SurvDeath") < deathNum)
 			{
 				PlayerPrefs.SetInt("SurvDeath", deathNum);
@@ -361,7 +359,7 @@ public class MainConfig : MonoBehaviour
 		{
 			UIData._Instance.ShowAd();
 		}
-		Canvas.SetActive(value: false);
+		Canvas.SetActive(false);
 		GameObject.Find("pauseMenu").transform.parent = Camera.main.transform;
 		GameObject.Find("pauseMenu").transform.localPosition = Vector3.zero;
 		Time.timeScale = 0f;

@@ -10,8 +10,8 @@ public class NewWeaponBonus : MonoBehaviour
     {
         int lastItem = PlayerPrefs.GetInt("lastItem") + 1;
         string items = PlayerPrefs.GetString("items");
-        PlayerPrefs.SetString(string.Empty + lastItem, numItem + ";0;0;0;0;0;0;0;0");
-        PlayerPrefs.SetString("items", items != string.Empty ? items + ";" + lastItem : string.Empty + lastItem);
+        PlayerPrefs.SetString("" + lastItem, numItem + ";0;0;0;0;0;0;0;0");
+        PlayerPrefs.SetString("items", items != "" ? items + ";" + lastItem : "" + lastItem);
         PlayerPrefs.SetInt("lastItem", lastItem);
         PlayerPrefs.SetInt("HaveNewWeap", 1);
     }
