@@ -63,41 +63,41 @@ public class Controll : MonoBehaviour
 		startFight = true;
 	}
 
-	public void SetSkin(int skn)
+	public void SetSkin(int skin)
 	{
-		SkinCollector component = GameObject.Find("_SkinCollector").GetComponent<SkinCollector>();
-		transform.parent.GetComponent<Stats>().hp += component.hpBonus[skn];
+		SkinCollector skinCollector = GameObject.Find("_SkinCollector").GetComponent<SkinCollector>();
+		transform.parent.GetComponent<Stats>().hp += skinCollector.hpBonus[skin];
 		transform.parent.GetComponent<Stats>().SetHpMax();
-		GetComponent<SpriteRenderer>().sprite = component.body[skn];
-		foreach (Transform item in transform.parent)
+		GetComponent<SpriteRenderer>().sprite = skinCollector.body[skin];
+		foreach (Transform part in transform.parent)
 		{
-			if (item.name == "FOOT")
+			if (part.name == "FOOT")
 			{
-				foreach (Transform item2 in item)
+				foreach (Transform child in part)
 				{
-					item2.GetComponent<SpriteRenderer>().sprite = component.leg[skn];
+					child.GetComponent<SpriteRenderer>().sprite = skinCollector.leg[skin];
 				}
 			}
-			if (item.name == "HAND")
+			if (part.name == "HAND")
 			{
-				foreach (Transform item3 in item)
+				foreach (Transform child in part)
 				{
-					item3.GetComponent<SpriteRenderer>().sprite = component.hand[skn];
+					child.GetComponent<SpriteRenderer>().sprite = skinCollector.hand[skin];
 				}
 			}
-			if (item.name == "HEAD")
+			if (part.name == "HEAD")
 			{
-				foreach (Transform item4 in item)
+				foreach (Transform child in part)
 				{
-					item4.GetComponent<SpriteRenderer>().sprite = component.head[skn];
+					child.GetComponent<SpriteRenderer>().sprite = skinCollector.head[skin];
 				}
 			}
 		}
 	}
 
-	public void SetWeapon(GameObject gg)
+	public void SetWeapon(GameObject newWeapon)
 	{
-		weapon = gg;
+		weapon = newWeapon;
 		if (!bot)
 		{
 			ButtonReleaseWeap.SetActive(true);
@@ -168,23 +168,23 @@ public class Controll : MonoBehaviour
 		Vector2 velocity = GetComponent<Rigidbody2D>().velocity;
 		if (velocity.x > limitVelocity)
 		{
-			float num = limitVelocity / velocity.x;
-			velocity = new Vector2(limitVelocity, velocity.y * num);
+			float scale = limitVelocity / velocity.x;
+			velocity = new Vector2(limitVelocity, velocity.y * scale);
 		}
 		if (velocity.x < -limitVelocity)
 		{
-			float num2 = -limitVelocity / velocity.x;
-			velocity = new Vector2(-limitVelocity, velocity.y * num2);
+			float scale = -limitVelocity / velocity.x;
+			velocity = new Vector2(-limitVelocity, velocity.y * scale);
 		}
 		if (velocity.y > limitVelocity)
 		{
-			float num3 = limitVelocity / velocity.y;
-			velocity = new Vector2(velocity.x * num3, limitVelocity);
+			float scale = limitVelocity / velocity.y;
+			velocity = new Vector2(velocity.x * scale, limitVelocity);
 		}
 		if (velocity.y < -limitVelocity)
 		{
-			float num4 = -limitVelocity / velocity.y;
-			velocity = new Vector2(velocity.x * num4, -limitVelocity);
+			float scale = -limitVelocity / velocity.y;
+			velocity = new Vector2(velocity.x * scale, -limitVelocity);
 		}
 		GetComponent<Rigidbody2D>().velocity = velocity;
 	}

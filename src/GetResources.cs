@@ -114,22 +114,22 @@ public class GetResources : MonoBehaviour
 
 	public void SurvivalModeRes(int death)
 	{
-		int num = 1;
-		int num2 = 10;
-		int num3 = 500;
-		int num4 = 0;
+		int runesNum = 1;
+		int craftNum = 10;
+		int goldNum = 500;
+		int gemNum = 0;
 		if (death > 1)
 		{
-			num4 = 1;
+			gemNum = 1;
 		}
-		num += death / 5;
-		num2 += (int)(death * 1.2f);
-		num3 += death * 200;
-		num4 += death / 2;
-		RandomRunesSource(num);
-		RandomCraftSource(num2);
-		RandomGoldSource(num3);
-		RandomGemSource(num4);
+		runesNum += death / 5;
+		craftNum += (int)(death * 1.2f);
+		goldNum += death * 200;
+		gemNum += death / 2;
+		RandomRunesSource(runesNum);
+		RandomCraftSource(craftNum);
+		RandomGoldSource(goldNum);
+		RandomGemSource(gemNum);
 		SetResource();
 	}
 

@@ -317,10 +317,10 @@ public class Menu : MonoBehaviour {
 
 		//upggradeMenu
 		if (name == "b_destroyParent") {
-			Destroy (hit.transform.parent.transform.parent.transform.gameObject);
+			Destroy (hit.transform.parent.parent.gameObject);
 		}
 		if (name == "b_destroyParent2") {
-			Destroy (hit.transform.parent.transform.gameObject);
+			Destroy (hit.transform.parent.gameObject);
 		}
 
 		if (name == "b_equip") {
@@ -410,37 +410,37 @@ public class Menu : MonoBehaviour {
 	}
 
 	private void ShopMenu(GameObject btn){
-		GameObject ItemMenu = GameObject.Find ("ShopMenu");
+		GameObject shopMenu = GameObject.Find ("ShopMenu");
 		GameObject.Find ("shopButtonSelect").transform.position = btn.transform.position;
 		if (btn.name == "b_offerDay") {
-			ItemMenu.transform.localPosition = new Vector3 (0, +0, 0);
+			shopMenu.transform.localPosition = new Vector3 (0, +0, 0);
 		}
 		if (btn.name == "b_chests") {
-			ItemMenu.transform.localPosition = new Vector3 (0, +100f, 0);
+			shopMenu.transform.localPosition = new Vector3 (0, +100f, 0);
 		}
 		if (btn.name == "b_resources") {
-			ItemMenu.transform.localPosition = new Vector3 (0, +200, 0);
+			shopMenu.transform.localPosition = new Vector3 (0, +200, 0);
 		}
 		if (btn.name == "b_other") {
-			ItemMenu.transform.localPosition = new Vector3 (0, +300, 0);
+			shopMenu.transform.localPosition = new Vector3 (0, +300, 0);
 		}
 	}
 
 	private void ItemMenu(GameObject btn){
-		GameObject ItemMenu = GameObject.Find ("ItemMenus");
+		GameObject itemMenus = GameObject.Find ("ItemMenus");
 		GameObject.Find ("itemButtonSelect").transform.position = btn.transform.position;
 
 		if (btn.name == "b_weapons") {
-			ItemMenu.transform.localPosition = new Vector3 (0, +0, 0);
+			itemMenus.transform.localPosition = new Vector3 (0, +0, 0);
 		}
 		if (btn.name == "b_character") {
-			ItemMenu.transform.localPosition = new Vector3 (0, +100f, 0);
+			itemMenus.transform.localPosition = new Vector3 (0, +100f, 0);
 		}
 		if (btn.name == "b_craft") {
-			ItemMenu.transform.localPosition = new Vector3 (0, +200, 0);
+			itemMenus.transform.localPosition = new Vector3 (0, +200, 0);
 		}
 		if (btn.name == "b_skin") {
-			ItemMenu.transform.localPosition = new Vector3 (0, +300, 0);
+			itemMenus.transform.localPosition = new Vector3 (0, +300, 0);
 		}
 	}
 
@@ -604,9 +604,9 @@ public class Menu : MonoBehaviour {
 				Destroy(child.gameObject);
 		}
 
-		foreach (string shh in splitted) {
-			if (shh != "") {
-				string[] splittedItem = PlayerPrefs.GetString (shh).Split (";" [0]);
+		foreach (string item in splitted) {
+			if (item != "") {
+				string[] splittedItem = PlayerPrefs.GetString (item).Split (";" [0]);
 
 				GameObject newItem = Instantiate (itemPrefab, itemsViewParent.transform.position + new Vector3 (posXX,posYY, 0), itemPrefab.transform.rotation);
 				newItem.transform.parent=itemsViewParent.transform;
@@ -648,7 +648,7 @@ public class Menu : MonoBehaviour {
 					}
 				}
 
-				newItem.name = shh;
+				newItem.name = item;
 
 				posXX += 1.5f;
 				if(posXX>7){
@@ -668,27 +668,27 @@ public class Menu : MonoBehaviour {
 		}
 	}
 
-	private int storeModeNum;
+	private int storyModeNum;
 	private void StoryModeType(int num)
 	{
 		string mode="";
-		storeModeNum += num;
-		if (storeModeNum > 2) {
-			storeModeNum = 0;
+		storyModeNum += num;
+		if (storyModeNum > 2) {
+			storyModeNum = 0;
 		}
-		if (storeModeNum < 0) {
-			storeModeNum = 2;
+		if (storyModeNum < 0) {
+			storyModeNum = 2;
 		}
 
-		if (storeModeNum == 0){
+		if (storyModeNum == 0){
 			GameObject.Find ("storyView").transform.localPosition = new Vector3 (0, 0, 0);
 			mode="bb_story";
 		}
-		if (storeModeNum == 1){
+		if (storyModeNum == 1){
 			GameObject.Find ("storyView").transform.localPosition = new Vector3 (0, -200, 0);
 			mode="bb_survival";
 		}
-		if (storeModeNum == 2){
+		if (storyModeNum == 2){
 			GameObject.Find ("storyView").transform.localPosition = new Vector3 (0, -100, 0);
 			mode="bb_training";
 		}

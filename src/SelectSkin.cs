@@ -118,11 +118,9 @@ public class SelectSkin : MonoBehaviour
     void UpdateItemsView()
     {
         Sprite[] arrItems = skinCollector.GetComponent<SkinCollector>().head;
-        float n = 0.001f; float n2 = 0.001f;
+        float posY = 0.001f; float posX = 0.001f;
 
-        GameObject mainPanel = gameObject;
-
-        foreach (Transform child in mainPanel.transform)
+        foreach (Transform child in transform)
         {
             if (child.name != "empty") Destroy(child.gameObject);
         }
@@ -130,17 +128,17 @@ public class SelectSkin : MonoBehaviour
         int i = 0;
         foreach (Sprite item in arrItems)
         {
-            GameObject itemIcon = (GameObject)Instantiate(itemPrefab, mainPanel.transform.position + new Vector3(n2, n, 0), itemPrefab.transform.rotation);
-            itemIcon.transform.parent = mainPanel.transform;
+            GameObject itemIcon = Instantiate(itemPrefab, transform.position + new Vector3(posX, posY, 0), itemPrefab.transform.rotation);
+            itemIcon.transform.parent = transform;
 
             itemIcon.GetComponent<SpriteRenderer>().sprite = item;
             itemIcon.SendMessage("SetParams", i);
 
-            n2 = n2 + 1.5f;
-            if (n2 > 7)
+            posX = posX + 1.5f;
+            if (posX > 7)
             {
-                n -= 1.5f; n2 = 0;
-                if (n < -5) n = -999;
+                posY -= 1.5f; posX = 0;
+                if (posY < -5) posY = -999;
             }
             i++;
         }

@@ -5,17 +5,17 @@ public class ShopMainMenu : MonoBehaviour
     void Awake()
     {
         //new weapons 4 shop every day
-        int n = System.DateTime.Now.Day;
-        int day1 = PlayerPrefs.GetInt("weaponChange");
+        int today = System.DateTime.Now.Day;
+        int changeDay = PlayerPrefs.GetInt("weaponChange");
 
-        if (n != day1)
+        if (today != changeDay)
         {
             PlayerPrefs.SetInt("weaponShop1", Random.Range(0, 15));
             PlayerPrefs.SetInt("weaponShop2", Random.Range(5, GameObject.Find("_WeaponCollector").GetComponent<WeaponCollector>().Weapons.Length));
             PlayerPrefs.SetInt("weaponShop3", Random.Range(15, GameObject.Find("_WeaponCollector").GetComponent<WeaponCollector>().Weapons.Length));
             PlayerPrefs.SetInt("weaponShop4", Random.Range(15, GameObject.Find("_WeaponCollector").GetComponent<WeaponCollector>().Weapons.Length));
         }
-        PlayerPrefs.SetInt("weaponChange", n);
+        PlayerPrefs.SetInt("weaponChange", today);
     }
 
 }

@@ -13,12 +13,12 @@ public class Spin : MonoBehaviour
     void Start()
     {
         spinCircle = GameObject.Find("spinCircle");
-        System.DateTime date1date1 = System.DateTime.Now;
+        System.DateTime now = System.DateTime.Now;
 
         if (PlayerPrefs.GetString("spine") == "") PlayerPrefs.SetString("spine", System.DateTime.Now.ToString("yyMMddHHmmssmm"));
         var dt = System.DateTime.ParseExact(PlayerPrefs.GetString("spine"), "yyMMddHHmmssmm", null);
 
-        if (date1date1 > dt)
+        if (now > dt)
         {
             GameObject.Find("spinCostPlane").transform.Translate(Vector3.right * 9999);
         }
@@ -61,53 +61,53 @@ public class Spin : MonoBehaviour
 
     void SelectPrize()
     {
-        int var = Random.Range(0, 8);
-        if (var == 0) var = Random.Range(0, 8);
-        if (var == 0) var = Random.Range(0, 3);
+        int prize = Random.Range(0, 8);
+        if (prize == 0) prize = Random.Range(0, 8);
+        if (prize == 0) prize = Random.Range(0, 3);
 
         //scroll
-        if (var == 0)
+        if (prize == 0)
         {
             spinCircle.transform.localEulerAngles = new Vector3(0, 0, Random.Range(5, 40));
             PlayerPrefs.SetInt("scrollUpgrade", PlayerPrefs.GetInt("scrollUpgrade") + 1);
         }
-        if (var == 1)
+        if (prize == 1)
         {
             spinCircle.transform.localEulerAngles = new Vector3(0, 0, Random.Range(50, 85));
             PlayerPrefs.SetInt("wood", PlayerPrefs.GetInt("wood") + 50);
         }
-        if (var == 2)
+        if (prize == 2)
         {
             spinCircle.transform.localEulerAngles = new Vector3(0, 0, Random.Range(95, 130));
             PlayerPrefs.SetInt("iron", PlayerPrefs.GetInt("iron") + 50);
         }
-        if (var == 3)
+        if (prize == 3)
         {
             spinCircle.transform.localEulerAngles = new Vector3(0, 0, Random.Range(138, 175));
             PlayerPrefs.SetInt("lava", PlayerPrefs.GetInt("lava") + 50);
         }
-        if (var == 4)
+        if (prize == 4)
         {
             spinCircle.transform.localEulerAngles = new Vector3(0, 0, Random.Range(185, 220));
             PlayerPrefs.SetInt("rock", PlayerPrefs.GetInt("rock") + 50);
         }
-        if (var == 5)
+        if (prize == 5)
         {
             spinCircle.transform.localEulerAngles = new Vector3(0, 0, Random.Range(225, 265));
             PlayerPrefs.SetInt("diamond", PlayerPrefs.GetInt("diamond") + 50);
         }
-        if (var == 6)
+        if (prize == 6)
         {
             spinCircle.transform.localEulerAngles = new Vector3(0, 0, Random.Range(275, 310));
             PlayerPrefs.SetInt("powder", PlayerPrefs.GetInt("powder") + 50);
         }
-        if (var == 7)
+        if (prize == 7)
         {
             spinCircle.transform.localEulerAngles = new Vector3(0, 0, Random.Range(320, 355));
             GameObject.Find("Menu").GetComponent<Menu>().SetGoldGem(4000, 0);
         }
 
-        if (var > 0) GameObject.Find("200.Craft").GetComponent<mainCraftSystem>().UpdateResourceViewSelected();
+        if (prize > 0) GameObject.Find("200.Craft").GetComponent<mainCraftSystem>().UpdateResourceViewSelected();
         spinCircle.GetComponent<AudioSource>().Play();
     }
 }

@@ -12,21 +12,21 @@ public class characterUpgrade : MonoBehaviour
     {
         PlayerPrefs.SetInt("charLevel", (PlayerPrefs.GetInt("charLevel") + 1));
 
-        string var = " ";
+        string skill = " ";
 
         int a = Random.Range(1, 9);
-        if (a == 1) var = "maxHp";
-        if (a == 2) var = "stunLess";
-        if (a == 3) var = "lifeSteal";
-        if (a == 4) var = "speed";
-        if (a == 5) var = "backDamage";
-        if (a == 6) var = "chanceRevive";
-        if (a == 7) var = "regenHp";
-        if (a == 8) var = "critDamage";
+        if (a == 1) skill = "maxHp";
+        if (a == 2) skill = "stunLess";
+        if (a == 3) skill = "lifeSteal";
+        if (a == 4) skill = "speed";
+        if (a == 5) skill = "backDamage";
+        if (a == 6) skill = "chanceRevive";
+        if (a == 7) skill = "regenHp";
+        if (a == 8) skill = "critDamage";
 
-        PlayerPrefs.SetInt(var, (PlayerPrefs.GetInt(var) + 1));
+        PlayerPrefs.SetInt(skill, (PlayerPrefs.GetInt(skill) + 1));
 
-       Instantiate(upgradeEffect, GameObject.Find(var).transform.position, upgradeEffect.transform.rotation).transform.parent = transform;
+       Instantiate(upgradeEffect, GameObject.Find(skill).transform.position, upgradeEffect.transform.rotation).transform.parent = transform;
     }
 
     public void UpdateSkillsInfo()

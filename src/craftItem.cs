@@ -116,9 +116,9 @@ public class craftItem : MonoBehaviour
             GameObject.Find("t_lava").GetComponent<TextMesh>().color = Color.red;
             canCreate = false;
         }
-        int playerdiamond = PlayerPrefs.GetInt("diamond");
-        GameObject.Find("t_diamond").GetComponent<TextMesh>().text = playerdiamond + " / " + diamond;
-        if (playerdiamond >= diamond)
+        int playerDiamond = PlayerPrefs.GetInt("diamond");
+        GameObject.Find("t_diamond").GetComponent<TextMesh>().text = playerDiamond + " / " + diamond;
+        if (playerDiamond >= diamond)
         {
             GameObject.Find("t_diamond").GetComponent<TextMesh>().color = Color.green;
         }

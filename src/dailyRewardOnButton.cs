@@ -105,9 +105,9 @@ public class dailyRewardOnButton : MonoBehaviour
         PlayerPrefs.SetInt(prefsName, curDay);
         if(chestType != 0 && ChestOpen != null)
         {
-            GameObject gg = Instantiate(ChestOpen, Camera.main.transform.position, ChestOpen.transform.rotation);
-            gg.GetComponent<ChestAnimOpen>().chestType = chestType;
-            gg.GetComponent<ChestAnimOpen>().chestAmount = chestAmount;
+            GameObject chest = Instantiate(ChestOpen, Camera.main.transform.position, ChestOpen.transform.rotation);
+            chest.GetComponent<ChestAnimOpen>().chestType = chestType;
+            chest.GetComponent<ChestAnimOpen>().chestAmount = chestAmount;
         }
         Start();
     }

@@ -3,11 +3,11 @@ using UnityEngine;
 public class itemSelected : MonoBehaviour
 {
     public string selected;
-    public void SetSelected(string ss)
+    public void SetSelected(string item)
     {
-        if (ss != "")
+        if (item != "")
         {
-            if (ss == PlayerPrefs.GetString("weapon"))
+            if (item == PlayerPrefs.GetString("weapon"))
             {
                 GameObject.Find("b_delete").GetComponent<SpriteRenderer>().color = new Color(0.5f, 0.5f, 0.5f);
                 GameObject.Find("b_delete").tag = "Untagged";
@@ -33,7 +33,7 @@ public class itemSelected : MonoBehaviour
             //8 бафф веса для оружия гативного
             //9 ЛЕДЕНЕНИЕ
 
-            string[] tempItem = PlayerPrefs.GetString(ss).Split(';');
+            string[] tempItem = PlayerPrefs.GetString(item).Split(';');
 
             GameObject selectedWeapon = GameObject.Find("_WeaponCollector").GetComponent<WeaponCollector>().Weapons[int.Parse(tempItem[0])];
 
@@ -84,7 +84,7 @@ public class itemSelected : MonoBehaviour
                     child.GetComponent<TextMesh>().text = "" + flyTemp;
                 }
                 float fireTempDmg = selectedWeapon.GetComponent<WeaponMain>().fireDamage;
-                int fireLev = PlayerPrefs.GetInt("f" + ss) * 3;
+                int fireLev = PlayerPrefs.GetInt("f" + item) * 3;
                 if (child.name == "t_fireDmg")
                 {
                     child.GetComponent<TextMesh>().text = "" + (fireTempDmg + fireTempDmg/2f + fireTempDmg/2/2 + (fireLev + fireLev/2 + fireLev/2/2));

@@ -7,9 +7,9 @@ public class skinOne : MonoBehaviour
 
     public void SetParams(int num)
     {
-        GameObject scinCoii = GameObject.Find("_SkinCollector");
+        GameObject skinCollector = GameObject.Find("_SkinCollector");
         name = "" + num;
-        skinNames.GetComponent<TextMesh>().text = scinCoii.GetComponent<SkinCollector>().skinName[num];
+        skinNames.GetComponent<TextMesh>().text = skinCollector.GetComponent<SkinCollector>().skinName[num];
         
         if(PlayerPrefs.GetInt("s"+num) == 1)
         {
@@ -23,7 +23,7 @@ public class skinOne : MonoBehaviour
         }
         else
         {
-            skinCost.GetComponent<TextMesh>().text = "" + scinCoii.GetComponent<SkinCollector>().skinPrice[num];
+            skinCost.GetComponent<TextMesh>().text = "" + skinCollector.GetComponent<SkinCollector>().skinPrice[num];
         }
     }
 
